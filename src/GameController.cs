@@ -13,6 +13,8 @@ public bool levelEnded;
 public float[] testAnges;
 private int oldGameState;
 
+public void Awake(){ Globals.game=this; }
+
 
 public void Start () {
 	// levelEnded starts true so Update skips win and loss checks until a level has been loaded.
@@ -50,7 +52,7 @@ public void Update () {
 
 		if(isEnded && Globals.gameState==State.finish){
 			Globals.lastLv=Globals.lastLv+1;
-			if(Globals.lastLv>=levels.Length-1){//GameEnded
+			if(Globals.lastLv>=levels.Length){//GameEnded
 				Globals.menu.ShowWin();
 				Globals.lastLv=0;
 				Globals.SaveProgress();
@@ -215,6 +217,7 @@ public IEnumerator ResetStates_Yield(){
 				ClearLevel();
 				GameObject lvlGo = Instantiate (levels[Globals.lastLv], Vector3.zero, Quaternion.identity);
 				lvlGo.transform.parent=levelContainer;
+				OutputController.Refresh();
 				levelParent=lvlGo.transform;
 	
 				for (int i = 0; i < levelParent.childCount; i++) {
