@@ -425,7 +425,20 @@ public class DrawLine : MonoBehaviour {
 		// Only the most recent line is reachable, through go.
 		Destroy (go);
 	}
+	// Writes the last finished line to "<levelName>.obj" (Wavefront OBJ: vertices, uv, triangles).
 	public void SaveMesh(){
+		System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+		System.Text.StringBuilder obj = new System.Text.StringBuilder();
+		foreach (Vector3 v in tempMesh.vertices)
+			obj.AppendLine (string.Format (inv, "v {0} {1} {2}", v.x, v.y, v.z));
+		foreach (Vector2 uv in tempMesh.uv)
+			obj.AppendLine (string.Format (inv, "vt {0} {1}", uv.x, uv.y));
+		int [] triangles = tempMesh.triangles;
+		// OBJ indices start at 1; each corner names its vertex and its uv.
+		for (int k = 0; k < triangles.Length; k += 3)
+			obj.AppendLine (string.Format ("f {0}/{0} {1}/{1} {2}/{2}", triangles [k] + 1, triangles [k + 1] + 1, triangles [k + 2] + 1));
+		System.IO.File.WriteAllText (levelName.text + ".obj", obj.ToString ());
+		print ("Saved " + levelName.text + ".obj");
 	}
 	public void Main(){
 	}
