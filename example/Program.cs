@@ -63,6 +63,8 @@ public static class Program {
 		Engine.Frame();
 	}
 
+	static string Format(float value){ return value.ToString("0.##", CultureInfo.InvariantCulture); }
+
 	static void Show(){
 		Console.WriteLine("state "+Globals.gameState+", level "+(Globals.lastLv+1));
 		foreach(GameObject g in Engine.objects){
@@ -71,16 +73,16 @@ public static class Program {
 			string s=string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##}) z {3:0.#}", g.name, Math.Round(p.x, 2)+0, Math.Round(p.y, 2)+0, g.transform.eulerAngles.z);
 			Renderer r=g.GetComponent<Renderer>();
 			if(r is SpriteRenderer sprite) s+=" colour "+sprite.color;
-			if(r?.sharedMaterial!=null && r.sharedMaterial.HasProperty("_Fill")) s+=" fill "+r.sharedMaterial.GetFloat("_Fill").ToString("0.##", CultureInfo.InvariantCulture);
+			if(r?.sharedMaterial!=null && r.sharedMaterial.HasProperty("_Fill")) s+=" fill "+Format(r.sharedMaterial.GetFloat("_Fill"));
 			UnityEngine.UI.Image image=g.GetComponent<UnityEngine.UI.Image>();
 			if(image!=null) s+=" colour "+image.color;
 			UnityEngine.UI.Text text=g.GetComponent<UnityEngine.UI.Text>();
 			if(text!=null) s+=" text \""+text.text+"\"";
 			CanvasGroup group=g.GetComponent<CanvasGroup>();
-			if(group!=null) s+=" alpha "+group.alpha.ToString("0.##", CultureInfo.InvariantCulture);
+			if(group!=null) s+=" alpha "+Format(group.alpha);
 			CanvasRenderer canvasRenderer=g.GetComponent<CanvasRenderer>();
-			if(canvasRenderer!=null) s+=" alpha "+canvasRenderer.GetAlpha().ToString("0.##", CultureInfo.InvariantCulture);
-			if(g.transform.localScale.x!=1) s+=" scale "+g.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture);
+			if(canvasRenderer!=null) s+=" alpha "+Format(canvasRenderer.GetAlpha());
+			if(g.transform.localScale.x!=1) s+=" scale "+Format(g.transform.localScale.x);
 			MeshFilter filter=g.GetComponent<MeshFilter>();
 			if(filter!=null) s+=" vertices "+filter.mesh.vertices.Length;
 			Console.WriteLine(s);

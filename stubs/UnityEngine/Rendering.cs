@@ -9,8 +9,8 @@ public class Material : Object {
 	Dictionary<string, float> floats=new Dictionary<string, float>();
 	public Material(){}
 	public Material(Material source){
-		name=source?.name;
 		if(source!=null){
+			name=source.name;
 			colors=new Dictionary<string, Color>(source.colors);
 			floats=new Dictionary<string, float>(source.floats);
 		}
