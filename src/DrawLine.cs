@@ -65,7 +65,7 @@ public class DrawLine : MonoBehaviour {
 			} 
 		}
 		
-		if(Input.GetMouseButtonDown(1)){
+		if(Input.GetMouseButtonDown(1) && isDrawing){
 			tempMesh =  StopDrawing();
 		}
 	}
@@ -181,8 +181,8 @@ public class DrawLine : MonoBehaviour {
 		float prevD = 0;
 		j = 0;
 		// U is 0 on one edge and 1 on the other. V adds each segment's share of pathLine.length,
-		// e.g. a 1-unit step on a length-4 path adds 0.25. The last pair is pinned to 1 so the
-		// texture ends exactly at the tip.
+		// measured between the middles of its end pairs, e.g. a 1-unit step on a length-4 path adds
+		// 0.25. The last pair is pinned to 1 so the texture ends exactly at the tip.
 		for ( ; j < mesh.vertices.Length; j++) {
 			float dX ;
 			float dY ;
@@ -190,14 +190,14 @@ public class DrawLine : MonoBehaviour {
 				dX = 0;
 				dY = 0;
 				if (j > 0)
-					dY = prevD + Vector2.Distance (mesh.vertices [j], mesh.vertices [j - 1]) / pathLine.length;
+					dY = prevD + Vector2.Distance ((mesh.vertices [j] + mesh.vertices [j + 1]) / 2, (mesh.vertices [j - 2] + mesh.vertices [j - 1]) / 2) / pathLine.length;
 				if (j == mesh.vertices.Length - 2)
 					dY = 1;
 			} else {
 				dX = 1;
 				dY = 0;
 				if (j - 1 > 0) {
-					dY = prevD + Vector2.Distance (mesh.vertices [j - 1], mesh.vertices [j - 2]) / pathLine.length;
+					dY = prevD + Vector2.Distance ((mesh.vertices [j - 1] + mesh.vertices [j]) / 2, (mesh.vertices [j - 3] + mesh.vertices [j - 2]) / 2) / pathLine.length;
 					prevD = dY;
 				}
 				if (j == mesh.vertices.Length - 1)
@@ -260,14 +260,14 @@ public class DrawLine : MonoBehaviour {
 				dX = 0;
 				dY = 0;
 				if (j > 0)
-					dY = prevD + Vector2.Distance (mesh.vertices [j], mesh.vertices [j - 1]) / pathLine.length;
+					dY = prevD + Vector2.Distance ((mesh.vertices [j] + mesh.vertices [j + 1]) / 2, (mesh.vertices [j - 2] + mesh.vertices [j - 1]) / 2) / pathLine.length;
 				if (j == mesh.vertices.Length - 2)
 					dY = 1;
 			} else {
 				dX = 1;
 				dY = 0;
 				if (j - 1 > 0) {
-					dY = prevD + Vector2.Distance (mesh.vertices [j - 1], mesh.vertices [j - 2]) / pathLine.length;
+					dY = prevD + Vector2.Distance ((mesh.vertices [j - 1] + mesh.vertices [j]) / 2, (mesh.vertices [j - 3] + mesh.vertices [j - 2]) / 2) / pathLine.length;
 					prevD = dY;
 				}
 				if (j == mesh.vertices.Length - 1)
@@ -326,14 +326,14 @@ public class DrawLine : MonoBehaviour {
 				dX = 0;
 				dY = 0;
 				if (j > 0)
-					dY = prevD + Vector2.Distance (mesh.vertices [j], mesh.vertices [j - 1]) / pathLine.length;
+					dY = prevD + Vector2.Distance ((mesh.vertices [j] + mesh.vertices [j + 1]) / 2, (mesh.vertices [j - 2] + mesh.vertices [j - 1]) / 2) / pathLine.length;
 				if (j == mesh.vertices.Length - 2)
 					dY = 1;
 			} else {
 				dX = 1;
 				dY = 0;
 				if (j - 1 > 0) {
-					dY = prevD + Vector2.Distance (mesh.vertices [j - 1], mesh.vertices [j - 2]) / pathLine.length;
+					dY = prevD + Vector2.Distance ((mesh.vertices [j - 1] + mesh.vertices [j]) / 2, (mesh.vertices [j - 3] + mesh.vertices [j - 2]) / 2) / pathLine.length;
 					prevD = dY;
 				}
 				if (j == mesh.vertices.Length - 1)
@@ -345,6 +345,8 @@ public class DrawLine : MonoBehaviour {
 	}
 
 	public Vector2 GetCross( Vector2 src0 , Vector2 dest0,Vector2 src1,Vector2 dest1){
+		// Parallel edges never cross; the join stays square, at src1, where a straight continuation starts.
+		if ((dest1.y - src1.y) * (dest0.x - src0.x) - (dest1.x - src1.x) * (dest0.y - src0.y) == 0) return src1;
 		// k is where the crossing falls along src0->dest0: 0 at src0, 1 at dest0.
 		float k = ((dest1.x - src1.x) * (src0.y - src1.y) - (dest1.y -src1.y) * (src0.x - src1.x))/ ((dest1.y - src1.y) * (dest0.x - src0.x) - (dest1.x - src1.x) * (dest0.y - src0.y));
 		float p = ((dest0.x - src0.x) * (src0.y - src1.y) - (dest0.y -src0.y) * (src0.x - src1.x))/ ((dest1.y - src1.y) * (dest0.x - src0.x) - (dest1.x - src1.x) * (dest0.y - src0.y));
@@ -381,8 +383,8 @@ public class DrawLine : MonoBehaviour {
 		Vector2 _destP1 = new Vector2 ( endPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle+90))*width , endPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle+90))*width);
 
 		// Intersecting the previous segment's edges with the new segment's edges makes a mitred
-		// join, so the strip keeps its width at the bend. Parallel edges give a zero divisor in
-		// GetCross.
+		// join, so the strip keeps its width at the bend. Parallel edges, with no crossing, stay square
+		// to the new direction.
 		Vector2 res0 = GetCross(oldLine0Src , oldLine0Dest , _srcP0,_destP0);
 		Vector2 res1 = GetCross(oldLine1Src , oldLine1Dest , _srcP1,_destP1);
 		// Until the pointer leaves the spot where the segment began, the start pair stays square
@@ -422,7 +424,8 @@ public class DrawLine : MonoBehaviour {
 		return worldPosition ;
 	}
 	public void DeletLastLine(){
-		// Only the most recent line is reachable, through go.
+		// Only the most recent line is reachable, through go. A line still being drawn ends with it.
+		isDrawing = false;
 		Destroy (go);
 	}
 	// Writes the last finished line to "<levelName>.obj" (Wavefront OBJ: vertices, uv, triangles).

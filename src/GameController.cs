@@ -242,6 +242,7 @@ public IEnumerator ResetStates_Yield(){
 	
 	finishes=FindObjectsOfType<NodeFinish>();
 	starters=FindObjectsOfType<NodeStarter>();
+	Globals.menu.fadePlane.gameObject.SetActive(false);
 	levelEnded=false;
 	loadFlag = false;
 	Globals.gameState=State.game;

@@ -28,4 +28,20 @@ public class LineMakerTests : SceneTest {
 		Assert.Contains("f 3/3 5/5 4/4", obj);
 		Assert.Null(Find("Drawing Line"));
 	}
+
+	[Fact]
+	public void StraightOnIsSquareAndRightTapOrQEndOnlyTheLineBeingDrawn(){
+		Scenes.BuildEditor();
+		Run("rtap 0 0");
+		Assert.DoesNotContain("cannot do", output.ToString());
+		Run("tap 0 0", "tap 2 0", "move 4 0", "wait 0.1", "rtap 4 0", "rtap 4 0");
+		PathLine line=Only<PathLine>();
+		Vector3[] v=line.GetComponent<MeshFilter>().mesh.vertices;
+		Assert.Equal(0, Vector2.Distance(new Vector2(2, 0.1f), v[2]), 4);
+		Assert.Equal(0, Vector2.Distance(new Vector2(2, -0.1f), v[3]), 4);
+		Assert.Equal(2, line.GetComponentsInChildren<Output>(true).Length);
+		Assert.Equal(4, line.length, 4);
+		Run("tap 0 1", "tap 2 1", "key Q", "wait 0.1", "tap 0 3", "tap 2 3");
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<PathLine>().Length);
+	}
 }
