@@ -345,10 +345,11 @@ public class DrawLine : MonoBehaviour {
 	}
 
 	public Vector2 GetCross( Vector2 src0 , Vector2 dest0,Vector2 src1,Vector2 dest1){
-		// Parallel edges never cross; the join stays square, at src1, where a straight continuation starts.
-		if ((dest1.y - src1.y) * (dest0.x - src0.x) - (dest1.x - src1.x) * (dest0.y - src0.y) == 0) return src1;
 		// k is where the crossing falls along src0->dest0: 0 at src0, 1 at dest0.
 		float k = ((dest1.x - src1.x) * (src0.y - src1.y) - (dest1.y -src1.y) * (src0.x - src1.x))/ ((dest1.y - src1.y) * (dest0.x - src0.x) - (dest1.x - src1.x) * (dest0.y - src0.y));
+		// Parallel edges never cross (a zero divisor); the join stays square, at src1, where a straight
+		// continuation starts.
+		if (float.IsNaN (k) || float.IsInfinity (k)) return src1;
 		float p = ((dest0.x - src0.x) * (src0.y - src1.y) - (dest0.y -src0.y) * (src0.x - src1.x))/ ((dest1.y - src1.y) * (dest0.x - src0.x) - (dest1.x - src1.x) * (dest0.y - src0.y));
 		float resX = src0.x + k* (dest0.x - src0.x);
 		float resY = src0.y + k* (dest0.y - src0.y);
