@@ -88,12 +88,12 @@ public class DrawLine : MonoBehaviour {
 		go = new GameObject();
 		go.name = "Drawing Line";
 		go.AddComponent( typeof(MeshRenderer) );
-		pathLine = (PathLine)go.AddComponent( typeof(PathLine) );
+		pathLine = go.AddComponent<PathLine>();
 		go.GetComponent<Renderer>().material = mat;
 		go.AddComponent( typeof(LinePlacer) );
-		GammaSwitcher comp1 = (GammaSwitcher)go.AddComponent( typeof(GammaSwitcher) ) as GammaSwitcher;
+		GammaSwitcher comp1 = go.AddComponent<GammaSwitcher>();
 		comp1.colorID = "null";
-		MeshFilter meshFilter = (MeshFilter)go.AddComponent( typeof(MeshFilter) );
+		MeshFilter meshFilter = go.AddComponent<MeshFilter>();
 		Mesh mesh  = meshFilter.mesh = new Mesh();
 
 		mesh.vertices = new Vector3[]  { 
@@ -131,7 +131,7 @@ public class DrawLine : MonoBehaviour {
 		Vector2 dir = (endPos - startPos).normalized;
 
 		float angle = Vector2.Angle( Vector2.up , dir) * sign;
-		MeshFilter meshFilter = (MeshFilter)go.GetComponent( typeof(MeshFilter) );
+		MeshFilter meshFilter = go.GetComponent<MeshFilter>();
 		Mesh mesh  = meshFilter.mesh;
 		// Two more vertices open a new segment; they start as copies of zero and UpdateDrawing
 		// positions them.
@@ -222,13 +222,13 @@ public class DrawLine : MonoBehaviour {
 		point0.transform.position = srcLinePoint;
 		point0.transform.parent = go.transform ;
 
-		Output output0 = (Output)point0.AddComponent (typeof(Output))as Output;
+		Output output0 = point0.AddComponent<Output>();
 		output0.id = 0;
 		var point1 = new GameObject (); 
 		point1.name = "p1" ;
 		point1.transform.position = destLinePoint;
 		point1.transform.parent = go.transform ;
-		Output output1 = (Output)point1.AddComponent (typeof(Output))as Output;
+		Output output1 = point1.AddComponent<Output>();
 		output1.id = 1;
 		output0.boundPoint = output1;
 		output1.boundPoint = output0;
@@ -240,7 +240,7 @@ public class DrawLine : MonoBehaviour {
 
 
 
-		MeshFilter meshFilter = (MeshFilter)go.GetComponent( typeof(MeshFilter) );
+		MeshFilter meshFilter = go.GetComponent<MeshFilter>();
 		Mesh mesh  = meshFilter.mesh;
 
 		Vector3 [] vecdummy1 = mesh.vertices;
@@ -282,7 +282,7 @@ public class DrawLine : MonoBehaviour {
 	public void StopAndCancel(){
 		isDrawing = false;
 		Vector2 endPos =  Sys.MouseWorldPos( true);
-		MeshFilter meshFilter = (MeshFilter)go.GetComponent( typeof(MeshFilter) );
+		MeshFilter meshFilter = go.GetComponent<MeshFilter>();
 		Mesh mesh  = meshFilter.mesh;
 		// Drops the last pair, the open segment, and rebuilds triangles, normals and UVs from what
 		// is left. A line needs at least six vertices here, or the triangle count goes negative.
@@ -365,7 +365,7 @@ public class DrawLine : MonoBehaviour {
 		// 60. Angle 0 gives 2, 1, text 45. Shown values stay in [45, 90).
 		float angleRns = Mathf.Floor (Mathf.Abs((angle -90 ) / 45)) - 1 ;
 		labAngle.text = (( Mathf.Abs((angle -90 ) / 45) -angleRns) * 45 ).ToString();
-		MeshFilter meshFilter = (MeshFilter)go.GetComponent( typeof(MeshFilter) );
+		MeshFilter meshFilter = go.GetComponent<MeshFilter>();
 		if(mouseOldPos != endPos){
 			mouseIsMoved = true;
 		}

@@ -28,7 +28,7 @@ public class Tesla : MonoBehaviour
 			{
 				starter = output.starter;
 				Generate();
-				StartCoroutine(LightUp((SpriteRenderer)GetComponent(typeof(SpriteRenderer))));
+				StartCoroutine(LightUp(GetComponent<SpriteRenderer>()));
 				GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.95f, 1.05f);
 				GetComponent<AudioSource>().Play();
 				activated = true;
@@ -38,7 +38,7 @@ public class Tesla : MonoBehaviour
 
 	public void Generate()
 	{
-		TeslaDetector[] o = (TeslaDetector[])FindObjectsOfType(typeof(TeslaDetector));
+		TeslaDetector[] o = FindObjectsOfType<TeslaDetector>();
 		for (int i = 0; i < o.Length; i++)
 		{
 			// Only detectors strictly closer than 4.5 units are powered. The starter is handed
@@ -47,7 +47,7 @@ public class Tesla : MonoBehaviour
 			{
 				o[i].output.starter = starter;
 				o[i].output.AssignNext();
-				StartCoroutine(LightUp((SpriteRenderer)o[i].GetComponent(typeof(SpriteRenderer))));
+				StartCoroutine(LightUp(o[i].GetComponent<SpriteRenderer>()));
 				output.isWorkOut = true;
 			}
 		}

@@ -104,9 +104,9 @@ public class Transistor : MonoBehaviour
 					outputs[2].isWorkOut = true;
 					outputs[3].isWorkOut = true;
 					if (outputs[2].isAssigned)
-						((SpriteRenderer)lineR.GetComponent(typeof(SpriteRenderer))).color = Globals.gamma.wire1;
+						lineR.GetComponent<SpriteRenderer>().color = Globals.gamma.wire1;
 					if (outputs[3].isAssigned)
-						((SpriteRenderer)lineL.GetComponent(typeof(SpriteRenderer))).color = Globals.gamma.wire1;
+						lineL.GetComponent<SpriteRenderer>().color = Globals.gamma.wire1;
 				}
 			}
 

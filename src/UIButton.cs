@@ -24,8 +24,8 @@ public class UIButton : MonoBehaviour
 
 	public UIButton()
 	{
-		colorNormal = new Color32((byte)107, (byte)104, (byte)98, (byte)255);
-		colorActive = new Color32((byte)103, (byte)196, (byte)253, (byte)255);
+		colorNormal = new Color32(107, 104, 98, 255);
+		colorActive = new Color32(103, 196, 253, 255);
 		scaleFactor = 1.4f;
 		durFactor = 10f;
 	}
@@ -33,8 +33,8 @@ public class UIButton : MonoBehaviour
 	public void Start()
 	{
 		fxSize = Vector2.one;
-		t = (RectTransform)GetComponent(typeof(RectTransform));
-		btn = (UnityEngine.UI.Button)GetComponent(typeof(UnityEngine.UI.Button));
+		t = GetComponent<RectTransform>();
+		btn = GetComponent<UnityEngine.UI.Button>();
 	}
 
 	public void Update()
@@ -55,7 +55,7 @@ public class UIButton : MonoBehaviour
 		// The rect is centred on anchoredPosition and tested against the mouse offset from screen
 		// centre. This assumes centred anchors and one canvas unit per pixel.
 		Rect rect = new Rect(t.anchoredPosition.x - t.rect.width / 2f, t.anchoredPosition.y - t.rect.height / 2f, t.rect.width, t.rect.height);
-		Vector2 vector2 = Input.mousePosition - (Vector3)new Vector2((float)Screen.width / 2f, (float)Screen.height / 2f);
+		Vector2 vector2 = Input.mousePosition - (Vector3)new Vector2(Screen.width / 2f, Screen.height / 2f);
 		bool flag = false;
 		bool useButton = false;
 		if (rect.Contains(vector2) && !Globals.menu.inputBlocker.activeSelf)

@@ -12,6 +12,6 @@ public class Wire : MonoBehaviour
 	public void Start()
 	{
         // Caches the PathLine on this object; it is null if none is attached.
-        pl = (PathLine)GetComponent(typeof(PathLine));
+        pl = GetComponent<PathLine>();
 	}
 }

@@ -69,7 +69,6 @@ public class Component : Object {
 	public GameObject gameObject { get { return owner; } }
 	public Transform transform { get { return owner.transform; } }
 	public override string name { get { return owner.name; } set { owner.name=value; } }
-	public Component GetComponent(Type type){ return owner.GetComponent(type); }
 	public T GetComponent<T>(){ return owner.GetComponent<T>(); }
 	public T[] GetComponentsInChildren<T>(bool includeInactive){ return owner.GetComponentsInChildren<T>(includeInactive); }
 }
