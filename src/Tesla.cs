@@ -43,7 +43,7 @@ public class Tesla : MonoBehaviour
 		{
 			// Only detectors strictly closer than 4.5 units are powered. The starter is handed
 			// over before AssignNext so the detector passes on the same source.
-			if (!(Vector3.Distance(transform.position, o[i].transform.position) >= 4.5f))
+			if (Vector3.Distance(transform.position, o[i].transform.position) < 4.5f)
 			{
 				o[i].output.starter = starter;
 				o[i].output.AssignNext();

@@ -95,9 +95,7 @@ public class Transistor : MonoBehaviour
 				{
 					var scale = wire.transform.localScale;
 					scale.y = 1;
-					var transf = wire.transform;
-					var vector = scale;
-					transf.localScale = vector;
+					wire.transform.localScale = scale;
 					GetComponent<AudioSource>().clip = sfx_Open;
 					GetComponent<AudioSource>().Play();
 					fxFlag = true;
@@ -158,16 +156,15 @@ public class Transistor : MonoBehaviour
 			if (lerpValue >= 1f)
 			{
 				lineFinished = true;
-				Output[] outs = outputs;
-				for (int i = 0; i < outs.Length; i++)
+				for (int i = 0; i < outputs.Length; i++)
 				{
 					// Power goes only to non-input outputs and never back into the gates.
-					if (!outs[i].isInput && !outs[i].Equals(outputs[2]) && !outs[i].Equals(outputs[3]))
+					if (!outputs[i].isInput && !outputs[i].Equals(outputs[2]) && !outputs[i].Equals(outputs[3]))
 					{
-						outs[i].starter = starter;
-						outs[i].speedFactor = speedFactor;
+						outputs[i].starter = starter;
+						outputs[i].speedFactor = speedFactor;
 						assignedOut.isWorkOut = true;
-						outs[i].AssignNext();
+						outputs[i].AssignNext();
 					}
 				}
 			}
