@@ -91,8 +91,8 @@ public class DrawLine : MonoBehaviour {
 		pathLine = go.AddComponent<PathLine>();
 		go.GetComponent<Renderer>().material = mat;
 		go.AddComponent( typeof(LinePlacer) );
-		GammaSwitcher comp1 = go.AddComponent<GammaSwitcher>();
-		comp1.colorID = "null";
+		GammaSwitcher switcher = go.AddComponent<GammaSwitcher>();
+		switcher.colorID = "null";
 		MeshFilter meshFilter = go.AddComponent<MeshFilter>();
 		Mesh mesh  = meshFilter.mesh = new Mesh();
 
@@ -243,11 +243,11 @@ public class DrawLine : MonoBehaviour {
 		MeshFilter meshFilter = go.GetComponent<MeshFilter>();
 		Mesh mesh  = meshFilter.mesh;
 
-		Vector3 [] vecdummy1 = mesh.vertices;
+		Vector3 [] vertices = mesh.vertices;
 		int [] triangles = mesh.triangles;
 
 		Vector3 [] normals = new Vector3[mesh.vertices.Length]  ;
-		for (int j = 0; j < vecdummy1.Length; j++) {
+		for (int j = 0; j < vertices.Length; j++) {
 			normals[j] = -Vector3.forward;
 		}
 		mesh.normals = normals;
@@ -370,11 +370,11 @@ public class DrawLine : MonoBehaviour {
 			mouseIsMoved = true;
 		}
 
-		Vector3 [] vecdummy =  new Vector3[meshFilter.mesh.vertices.Length] ;
+		Vector3 [] vertices =  new Vector3[meshFilter.mesh.vertices.Length] ;
 		int i = 0;
 		// Keeps all but the last four vertices; the last two pairs, the live segment's start and
 		// end, are rebuilt every frame.
-		for ( ; i < meshFilter.mesh.vertices.Length -4; i++) vecdummy[i] = meshFilter.mesh.vertices[i];
+		for ( ; i < meshFilter.mesh.vertices.Length -4; i++) vertices[i] = meshFilter.mesh.vertices[i];
 		// Angle is from straight up, signed by the x direction: 90 points right, -90 left. With
 		// angle 90, the -90 side gives sin 0, cos 1 (offset up) and the +90 side gives cos 180 =
 		// -1 (offset down).
@@ -391,17 +391,17 @@ public class DrawLine : MonoBehaviour {
 		// Until the pointer leaves the spot where the segment began, the start pair stays square
 		// to the new direction instead of being mitred.
 		if(isContinue && mouseIsMoved){
-			vecdummy[i] = new Vector3(res0.x , res0.y ,0);
-			vecdummy[i + 1] = new Vector3(res1.x , res1.y ,0);
+			vertices[i] = new Vector3(res0.x , res0.y ,0);
+			vertices[i + 1] = new Vector3(res1.x , res1.y ,0);
 			
 		}else{
-			vecdummy[i] = new Vector3 (startPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle-90))*width , startPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle-90))*width , 0);
-			vecdummy[i+1] = new Vector3 (startPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle+90))*width , startPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle+90))*width,0 );
+			vertices[i] = new Vector3 (startPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle-90))*width , startPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle-90))*width , 0);
+			vertices[i+1] = new Vector3 (startPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle+90))*width , startPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle+90))*width,0 );
 		}
-		vecdummy[i+2] = new Vector3 (endPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle-90))*width , endPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle-90))*width,0);
-		vecdummy[i+3] = new Vector3 (endPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle+90))*width , endPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle+90))*width,0 );
+		vertices[i+2] = new Vector3 (endPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle-90))*width , endPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle-90))*width,0);
+		vertices[i+3] = new Vector3 (endPos.x + Mathf.Sin( Mathf.Deg2Rad * (angle+90))*width , endPos.y + Mathf.Cos(Mathf.Deg2Rad * (angle+90))*width,0 );
 
-		meshFilter.mesh.vertices = vecdummy;
+		meshFilter.mesh.vertices = vertices;
 
 	}
 	public Vector2 MouseWorldPos(){

@@ -92,7 +92,7 @@ public void Update () {
 	Output[] outputTree=null;
 
 	if(starters.Length>0){
-		bool oGuard=true;
+		bool noChances=true;
 		foreach (NodeStarter s in starters ) {
 			bool workOut=false;
 			if(s.outputTree!=null){
@@ -115,13 +115,13 @@ public void Update () {
 				}
 			}				
 				if(!s.started || !workOut){
-					oGuard=false;
+					noChances=false;
 				}
 			
 		}
 		// Ends the level only when every starter has started and all of its outputs worked out. A
 		// starter with no outputs keeps workOut false and blocks this.
-		if(oGuard &&!levelEnded && Globals.gameState==State.game){
+		if(noChances &&!levelEnded && Globals.gameState==State.game){
 			print("nochances2");
 			AllLightDown();
 			levelEnded=true;
@@ -221,9 +221,9 @@ public IEnumerator ResetStates_Yield(){
 				levelParent=lvlGo.transform;
 	
 				for (int i = 0; i < levelParent.childCount; i++) {
-					float _y=angle[i];
+					float _z=angle[i];
 					Vector3 _angle =   levelParent.GetChild(i).eulerAngles;
-					_angle.z=_y;
+					_angle.z=_z;
 					levelParent.GetChild(i).eulerAngles=_angle;
 				}
 				loadFlag=true;

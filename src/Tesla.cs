@@ -38,16 +38,16 @@ public class Tesla : MonoBehaviour
 
 	public void Generate()
 	{
-		TeslaDetector[] o = FindObjectsOfType<TeslaDetector>();
-		for (int i = 0; i < o.Length; i++)
+		TeslaDetector[] detectors = FindObjectsOfType<TeslaDetector>();
+		for (int i = 0; i < detectors.Length; i++)
 		{
 			// Only detectors strictly closer than 4.5 units are powered. The starter is handed
 			// over before AssignNext so the detector passes on the same source.
-			if (Vector3.Distance(transform.position, o[i].transform.position) < 4.5f)
+			if (Vector3.Distance(transform.position, detectors[i].transform.position) < 4.5f)
 			{
-				o[i].output.starter = starter;
-				o[i].output.AssignNext();
-				StartCoroutine(LightUp(o[i].GetComponent<SpriteRenderer>()));
+				detectors[i].output.starter = starter;
+				detectors[i].output.AssignNext();
+				StartCoroutine(LightUp(detectors[i].GetComponent<SpriteRenderer>()));
 				output.isWorkOut = true;
 			}
 		}

@@ -55,10 +55,10 @@ public class UIButton : MonoBehaviour
 		// The rect is centred on anchoredPosition and tested against the mouse offset from screen
 		// centre. This assumes centred anchors and one canvas unit per pixel.
 		Rect rect = new Rect(t.anchoredPosition.x - t.rect.width / 2f, t.anchoredPosition.y - t.rect.height / 2f, t.rect.width, t.rect.height);
-		Vector2 vector2 = Input.mousePosition - (Vector3)new Vector2(Screen.width / 2f, Screen.height / 2f);
-		bool flag = false;
+		Vector2 mouseOffset = Input.mousePosition - (Vector3)new Vector2(Screen.width / 2f, Screen.height / 2f);
+		bool clicked = false;
 		bool useButton = false;
-		if (rect.Contains(vector2) && !Globals.menu.inputBlocker.activeSelf)
+		if (rect.Contains(mouseOffset) && !Globals.menu.inputBlocker.activeSelf)
 		{
 			if (Input.GetMouseButtonDown(0))
 				btnLocked = true;
@@ -75,12 +75,12 @@ public class UIButton : MonoBehaviour
 		if (Input.GetMouseButtonUp(0))
 		{
 			if (btnLocked && useButton)
-				flag = true;
+				clicked = true;
 			btnLocked = false;
 			fxSize = Vector2.one;
 			image.enabled = true;
 		}
-		return flag;
+		return clicked;
 	}
 	public void Main()
 	{
