@@ -444,7 +444,5 @@ public class DrawLine : MonoBehaviour {
 		System.IO.File.WriteAllText (levelName.text + ".obj", obj.ToString ());
 		print ("Saved " + levelName.text + ".obj");
 	}
-	public void Main(){
-	}
 
 }

@@ -90,6 +90,4 @@ public class TConductor : MonoBehaviour {
 		Globals.outc.RefreshBounds(false);
 		}
 		
-	public void Main () {
-	}
 }

@@ -71,8 +71,4 @@ public class Tesla : MonoBehaviour
 			yield return null;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -15,8 +15,4 @@ public class TeslaDetector : MonoBehaviour
 	public void Update()
 	{
 	}
-
-	public void Main()
-	{
-	}
 }

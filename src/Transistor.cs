@@ -206,8 +206,4 @@ public class Transistor : MonoBehaviour
 		else
 			lineL.SetActive(false);
     }
-
-	public void Main()
-	{
-	}
 }

@@ -82,7 +82,4 @@ public class UIButton : MonoBehaviour
 		}
 		return clicked;
 	}
-	public void Main()
-	{
-	}
 }

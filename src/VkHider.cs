@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class VkHider : MonoBehaviour
 {
-	public VkHider()
-	{
-	}
-
 	/// <summary>
 	/// Leaves the object active only when the system language is Russian.
 	/// </summary>
